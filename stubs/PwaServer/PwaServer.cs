@@ -7,6 +7,7 @@
 //
 // Usage: mono PwaServer.exe <port> <data file>
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Net;
@@ -176,12 +177,15 @@ namespace PwaServer
 			DataTable t = reply.Tables.Add("Resources");
 			foreach(XmlElement f in filter.SelectNodes("/Filter/Fields/Field"))
 				t.Columns.Add(f.GetAttribute("fieldName"), source.Columns[f.GetAttribute("fieldName")].DataType);
+			List<KeyValuePair<string, string>> beginsWith = new List<KeyValuePair<string, string>>();
+			foreach(XmlElement op in filter.SelectNodes("/Filter/Criteria//FieldOperator[@fieldOperationType='BeginsWith']"))
+				beginsWith.Add(new KeyValuePair<string, string>(((XmlElement)op.SelectSingleNode("Field")).GetAttribute("fieldName"),
+					op.SelectSingleNode("Operand").InnerText));
 			foreach(DataRow r in source.Rows)
 			{
 				bool match = true;
-				foreach(XmlElement op in filter.SelectNodes("/Filter/Criteria//FieldOperator[@fieldOperationType='BeginsWith']"))
-					match &= r[((XmlElement)op.SelectSingleNode("Field")).GetAttribute("fieldName")].ToString()
-						.StartsWith(op.SelectSingleNode("Operand").InnerText, StringComparison.OrdinalIgnoreCase);
+				foreach(KeyValuePair<string, string> criterion in beginsWith)
+					match &= r[criterion.Key].ToString().StartsWith(criterion.Value, StringComparison.OrdinalIgnoreCase);
 				if(!match)
 					continue;
 				DataRow row = t.NewRow();
