@@ -240,14 +240,13 @@ namespace DataPopulation
 						// Every click queues its deletion under a new job id.
 						jobGuid = Guid.NewGuid();
 						Helper.project.QueueDeleteProjects(jobGuid, false, adds, true);
+						MessageBox.Show(projList.Count + " matching projects were removed.");
 					}
 					catch(Exception x2)
 					{
 						ex = x2;
 						MessageBox.Show("QueueDeleteProjects failed. " + ex.Message);
 					}
-					
-					MessageBox.Show(projList.Count + " matching projects were removed.");
 				}
 				catch(Exception x3)
 				{

@@ -35,7 +35,7 @@ namespace DataPopulation
 			DataSet dsStats = new DataSet();
 		 
 			// Build-up the SQL-Command-Batch string ...
-			sqlCmd = "DECLARE @Name varchar(100)\n";
+			sqlCmd = "DECLARE @Name nvarchar(255)\n";
 			// @Uid holds a project uid as text; 40 characters are enough for the 36-character text
 			// of a GUID.
 			sqlCmd += "DECLARE @Uid varchar(40)\n";
@@ -46,7 +46,7 @@ namespace DataPopulation
 			// drops it at the end so the same session can run the batch again without a name
 			// clash.
 			sqlCmd += "CREATE TABLE [dbo].[#PROJECT_STATS](\n";
-			sqlCmd += "\t[PROJ_NAME] [nvarchar](100) COLLATE SQL_Latin1_General_CP1_CI_AS NULL,\n";
+			sqlCmd += "\t[PROJ_NAME] [nvarchar](255) COLLATE SQL_Latin1_General_CP1_CI_AS NULL,\n";
 			sqlCmd += "\t[PROJ_UID] [nvarchar](50) COLLATE SQL_Latin1_General_CP1_CI_AS NULL,\n";
 			sqlCmd += "\t[ASSN_COUNT] [int] NULL,\n";
 			sqlCmd += "\t[TASK_COUNT] [int] NULL,\n";

@@ -234,7 +234,7 @@ namespace SqlServer
 				if(i < 2)
 				{
 					w.Write((byte)0xE7);
-					w.Write((ushort)(i == 0 ? 200 : 100));
+					w.Write((ushort)(i == 0 ? 510 : 100));
 					w.Write(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 });
 				}
 				else

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -123,6 +124,23 @@ namespace DataPopulation.Tests
 
 				Assert.Equal(new[] { "2 matching projects were removed." }, shown);
 				Assert.Equal(new[] { "Proj00003" }, Names(site, "Project", "PROJ_NAME"));
+			}
+		}
+
+		[Fact]
+		public void RemoveProjectsReportsARefusedDeletionAsNoRemoval()
+		{
+			using(StandIn site = StartSite(null))
+			{
+				// A folder in place of its data file makes the site refuse the deletion.
+				File.Delete(site.DataFile);
+				Directory.CreateDirectory(site.DataFile);
+				List<string> shown = Click("btnRemoveProjects", "txtDeleteProjPrefix", "Proj",
+					"txtDeleteProjStart", "1", "txtDeleteProjEnd", "2");
+				Directory.Delete(site.DataFile);
+
+				Assert.Single(shown);
+				Assert.StartsWith("QueueDeleteProjects failed. ", shown[0]);
 			}
 		}
 
