@@ -74,7 +74,6 @@ namespace DataPopulation
 				DataView				dv;
 				ResourceDataSet.ResourcesRow	r;
 				Guid[]					adds;
-				Exception				ex;
 
 				try
 				{
@@ -131,9 +130,8 @@ namespace DataPopulation
 						// A failed check-out is reported, but the delete is still attempted.
 						Helper.resource.CheckOutResources(adds);
 					}
-					catch(Exception x1)
+					catch(Exception ex)
 					{
-						ex = x1;
 						MessageBox.Show("CheckOutResources failed. "  + ex.Message);
 					}
 					
@@ -143,18 +141,16 @@ namespace DataPopulation
 						Helper.resource.DeleteResources(adds, "Deleted by Data Population Tool");
 						MessageBox.Show(resList.Count + " matching resources were removed.");
 					}
-					catch(Exception x2)
+					catch(Exception ex)
 					{
-						ex = x2;
 						MessageBox.Show("DeleteResources failed. " + ex.Message);
 						// After a failed delete, the resources are checked back in. An error here
 						// goes to the outer handler.
 						Helper.resource.CheckInResources(adds, true);
 					}
 			}
-			catch(Exception x3)
+			catch(Exception ex)
 			{
-				ex = x3;
 				MessageBox.Show(ex.Message);
 			}
 			}
@@ -174,7 +170,7 @@ namespace DataPopulation
 		{
 			try
 			{
-				DataPopulation.wsProject.ProjectDataSet ds;
+				ProjectDataSet			ds;
 				int						startProjNum;
 				int						endProjNum;
 				string					projName;
@@ -184,8 +180,6 @@ namespace DataPopulation
 				ProjectDataSet.ProjectRow	r;
 				Guid[]					adds;
 				Guid					jobGuid;
-				
-				Exception				ex;
 
 				try
 				{
@@ -242,15 +236,13 @@ namespace DataPopulation
 						Helper.project.QueueDeleteProjects(jobGuid, false, adds, true);
 						MessageBox.Show(projList.Count + " matching projects were removed.");
 					}
-					catch(Exception x2)
+					catch(Exception ex)
 					{
-						ex = x2;
 						MessageBox.Show("QueueDeleteProjects failed. " + ex.Message);
 					}
 				}
-				catch(Exception x3)
+				catch(Exception ex)
 				{
-					ex = x3;
 					MessageBox.Show(ex.Message);
 				}
 			}
