@@ -73,7 +73,7 @@ namespace DataPopulation
 				int						i;
 				DataView				dv;
 				ResourceDataSet.ResourcesRow	r;
-				Guid[]					adds;
+				Guid[]					resUids;
 
 				try
 				{
@@ -120,15 +120,15 @@ namespace DataPopulation
 					return;
 				}
 
-					adds = new Guid[resList.Count];
+					resUids = new Guid[resList.Count];
 					for(i=0; i<resList.Count; i++)
-						adds[i] = (Guid)resList[i];
+						resUids[i] = (Guid)resList[i];
 
 					//check resources out
 					try
 					{
 						// A failed check-out is reported, but the delete is still attempted.
-						Helper.resource.CheckOutResources(adds);
+						Helper.resource.CheckOutResources(resUids);
 					}
 					catch(Exception ex)
 					{
@@ -138,7 +138,7 @@ namespace DataPopulation
 					//delete resources
 					try
 					{
-						Helper.resource.DeleteResources(adds, "Deleted by Data Population Tool");
+						Helper.resource.DeleteResources(resUids, "Deleted by Data Population Tool");
 						MessageBox.Show(resList.Count + " matching resources were removed.");
 					}
 					catch(Exception ex)
@@ -146,7 +146,7 @@ namespace DataPopulation
 						MessageBox.Show("DeleteResources failed. " + ex.Message);
 						// After a failed delete, the resources are checked back in. An error here
 						// goes to the outer handler.
-						Helper.resource.CheckInResources(adds, true);
+						Helper.resource.CheckInResources(resUids, true);
 					}
 			}
 			catch(Exception ex)
@@ -178,7 +178,7 @@ namespace DataPopulation
 				int						i;
 				DataView				dv;
 				ProjectDataSet.ProjectRow	r;
-				Guid[]					adds;
+				Guid[]					projUids;
 				Guid					jobGuid;
 
 				try
@@ -224,16 +224,16 @@ namespace DataPopulation
 					}
 
 					// The ArrayList holds boxed Guids, and each is unboxed by the cast.
-					adds = new Guid[projList.Count];
+					projUids = new Guid[projList.Count];
 					for(i=0; i<projList.Count; i++)
-						adds[i] = (Guid)projList[i];
+						projUids[i] = (Guid)projList[i];
 
 					//delete projects
 					try
 					{
 						// Every click queues its deletion under a new job id.
 						jobGuid = Guid.NewGuid();
-						Helper.project.QueueDeleteProjects(jobGuid, false, adds, true);
+						Helper.project.QueueDeleteProjects(jobGuid, false, projUids, true);
 						MessageBox.Show(projList.Count + " matching projects were removed.");
 					}
 					catch(Exception ex)
