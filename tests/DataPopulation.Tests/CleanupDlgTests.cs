@@ -135,9 +135,17 @@ namespace DataPopulation.Tests
 				// A folder in place of its data file makes the site refuse the deletion.
 				File.Delete(site.DataFile);
 				Directory.CreateDirectory(site.DataFile);
-				List<string> shown = Click("btnRemoveProjects", "txtDeleteProjPrefix", "Proj",
-					"txtDeleteProjStart", "1", "txtDeleteProjEnd", "2");
-				Directory.Delete(site.DataFile);
+				List<string> shown;
+				try
+				{
+					shown = Click("btnRemoveProjects", "txtDeleteProjPrefix", "Proj",
+						"txtDeleteProjStart", "1", "txtDeleteProjEnd", "2");
+				}
+				finally
+				{
+					// Dispose deletes the data file, so the folder goes on every exit.
+					Directory.Delete(site.DataFile);
+				}
 
 				Assert.Single(shown);
 				Assert.StartsWith("QueueDeleteProjects failed. ", shown[0]);
